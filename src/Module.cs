@@ -69,9 +69,9 @@ namespace prineNix {
                 __instance.ManualWidth = Mathf.Max(__instance.ManualWidth, 4);
                 __instance.ManualHeight = Mathf.Max(__instance.ManualHeight, 4);
 
-                // Passing false for both flags makes the re-entrant call return at the allowScale
+                // Passing false for allowScale makes the re-entrant call return at the allowScale
                 // check above, so this rebuild never recurses.
-                __instance.Regenerate(transform, false, false);
+                __instance.Regenerate(transform, allowRotation, false);
                 return;
             }
         }
