@@ -43,7 +43,7 @@ namespace prineNix {
         }
 
         [HarmonyPatch(typeof(PixelCollider), nameof(PixelCollider.Regenerate))]
-        static class WitchPistolFixPatch {
+        static class PrizePistolFixPatch {
 
             /// <summary>
             /// Runs after every Regenerate call and leaves the collider untouched unless all the
